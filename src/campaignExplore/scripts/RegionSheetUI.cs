@@ -1,0 +1,8 @@
+using Rentetor.Tools.GUI;
+
+namespace Rentetor.ValleLia.Campaigns
+{
+    internal class RegionSheetUI : SelectableUI<RegionSheet, RegionSheetReference, RegionSheetUiElement>
+    {
+    }
+}
