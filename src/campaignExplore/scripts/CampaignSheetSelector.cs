@@ -18,7 +18,7 @@ namespace Rentetor.ValleLia.Campaigns
         [SerializeField] private TransformPooler        _separatorPooler = null;
 
         protected override Values.ListValue<CampaignSheet>  DataSource => _entries;
-        protected override References.Reference<CampaignSheet> SelectedItem => _selected;
+        protected override Tools.References.Reference<CampaignSheet> SelectedItem => _selected;
         protected override Pooler<CampaignSheetSelectorItem> Pooler => _pooler;
 
         protected override Pooler<PoolableTransform> PoolerSeparator => _separatorPooler;

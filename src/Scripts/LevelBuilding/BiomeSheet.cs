@@ -1,0 +1,6 @@
+namespace Rentetor.ValleLia.LevelBuilding
+{
+    public class BiomeSheet : RentetorScriptableObject
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Rentetor.ValleLia.Missions
+{
+    public class MissionRewardType : RentetorScriptableObject
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Rentetor.ValleLia.Missions
+{
+    public class ObjectiveTypeList : Values.ListValue<ObjectiveType>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Rentetor.Tools
+{
+    public class PoolableTransform : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Rentetor
+{
+    public abstract class RentetorScriptableObject : ScriptableObject
+    {
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace Rentetor.Tools
+{
+    [Serializable]
+    public struct IntRange
+    {
+        public int min;
+        public int max;
+    }
+
+    public class LObsoleteAttribute : Attribute
+    {
+        public LObsoleteAttribute(string message) { }
+    }
+
+    public interface IUniqueId
+    {
+        string UniqueId { get; }
+    }
+
+    public interface IUpdateable<T>
+    {
+        void RegisterUpdateCallback(T callback, bool toggle);
+    }
+
+    public interface IUpdateable : IUpdateable<Action>
+    {
+    }
+}

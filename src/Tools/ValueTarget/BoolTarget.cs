@@ -1,0 +1,6 @@
+namespace Rentetor.Tools.ValueTarget
+{
+    public class BoolTarget : ValueTarget<bool>
+    {
+    }
+}

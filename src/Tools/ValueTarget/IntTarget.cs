@@ -1,0 +1,6 @@
+namespace Rentetor.Tools.ValueTarget
+{
+    public class IntTarget : ValueTarget<int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Rentetor.Tools.ValueTarget
+{
+    public class SpriteTarget : ValueTarget<Sprite>
+    {
+    }
+}
