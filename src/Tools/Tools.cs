@@ -9,11 +9,6 @@ namespace Rentetor.Tools
         public int max;
     }
 
-    public class LObsoleteAttribute : Attribute
-    {
-        public LObsoleteAttribute(string message) { }
-    }
-
     public interface IUniqueId
     {
         string UniqueId { get; }

@@ -214,10 +214,10 @@ namespace Rentetor.ValleLia.Campaigns
 		public bool SkipOutpost => _skipOutpost;
 		public bool ForbidSameRewards => _forbidSameRewards;
 
-		[LObsolete("Use RegionSpriteTable instead")]
+		[Obsolete("Use RegionSpriteTable instead")]
 		public Sprite completedIcon => null;
 
-		[LObsolete("Use RegionSpriteTable instead")]
+		[Obsolete("Use RegionSpriteTable instead")]
 		// ReSharper disable once InconsistentNaming
 		public Sprite uncompletedIcon => null;
 
