@@ -2,7 +2,7 @@ using Rentetor.Tools.GUI;
 
 namespace Rentetor.ValleLia.Campaigns
 {
-    internal class CampaignSheetUIBridge : SelectableUIBride<CampaignSheet, CampaignSheetReference, CampaignSheetUiElement, CampaignSheetUI>
+    internal class CampaignSheetUIBridge : SelectableUIBridge<CampaignSheet, CampaignSheetReference, CampaignSheetUiElement, CampaignSheetUI>
     {
     }
 }

@@ -6,7 +6,7 @@ using Object = UnityEngine.Object;
 namespace Rentetor.Tools.GUI
 {
     // While enabled, shows the reference's object in the UI and follows its changes.
-    public class SelectableUIBride<T, TRef, TElement, TUI> : MonoBehaviour
+    public class SelectableUIBridge<T, TRef, TElement, TUI> : MonoBehaviour
         where T : Object, IUpdateable
         where TRef : Reference<T>
         where TElement : SelectableUiElement<T>
