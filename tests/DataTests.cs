@@ -149,7 +149,7 @@ public class DataTests
     public void UnlockingFollowsTheOrder()
     {
         CampaignSheet free = Campaign("free"), a = Campaign("a"), b = Campaign("b"), c = Campaign("c");
-        var rule = Asset<CampaignsUnclockRule>();
+        var rule = Asset<CampaignsUnlockRule>();
         Serializer.Get<List<CampaignSheet>>(rule, "_unlocked").Add(free);
         Serializer.Get<List<CampaignSheet>>(rule, "_unlockOrder").AddRange(new[] { a, b, c });
 

@@ -4,8 +4,8 @@ using UnityEngine;
 
 namespace Rentetor.ValleLia.Campaigns
 {
-    [CreateAssetMenu(fileName = "CampaignsUnclockRule", menuName = "ValleLia/Campaigns/CampaignsUnclockRule")]
-    public class CampaignsUnclockRule : RentetorScriptableObject
+    [CreateAssetMenu(fileName = "CampaignsUnlockRule", menuName = "ValleLia/Campaigns/CampaignsUnlockRule")]
+    public class CampaignsUnlockRule : RentetorScriptableObject
     {
         [SerializeField] List<CampaignSheet> _unlocked = default;
         [SerializeField] List<CampaignSheet> _unlockOrder = default;
