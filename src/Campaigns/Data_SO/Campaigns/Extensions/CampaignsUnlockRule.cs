@@ -45,8 +45,6 @@ namespace Rentetor.ValleLia.Campaigns
 
         public bool TryGetNextUnlock(List<CampaignSheet> completed, out CampaignSheet nextUnlock)
         {
-            using var _ = PoolableList<CampaignSheet>.Pool(out var available);
-
             foreach (CampaignSheet campaign in _unlockOrder)
             {
                 if (!completed.Contains(campaign))
