@@ -231,11 +231,11 @@ namespace Rentetor.ValleLia.Campaigns
 		
 		public bool TryGetCompletionPool(int completionCount, out MissionPool pool) => _completion.TryGetCompletionPool(completionCount, out pool);
 
-		public bool TryGetSpecificMissionsPool(out IntRange missionsRang, out MissionPool pool)
+		public bool TryGetSpecificMissionsPool(out IntRange missionsRange, out MissionPool pool)
 		{
-			missionsRang = _specificMissionsRange;
+			missionsRange = _specificMissionsRange;
 			pool = _specificPool;
-			return missionsRang.max > 0 && pool.IsNotNull();
+			return missionsRange.max > 0 && pool.IsNotNull();
 		}
 
 		public bool TryGetLayout(string entryId, out SLayout layout)
