@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Rentetor.Tools;
 using UnityEngine;
 
 namespace Rentetor.ValleLia.Campaigns
